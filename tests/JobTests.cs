@@ -194,10 +194,11 @@ public class JobTests : IDisposable {
 	public void MusicToggleStartsAndStopsTheMusic() {
 		Level level = new Level(log);
 		Toggle toggle = level.musicToggle.GetComponent<Toggle>();
+		AudioSource music = level.music.GetComponent<AudioSource>();
 		toggle.isOn = true;
-		Assert.True(MusicManager.music.isPlaying);
+		Assert.True(music.isPlaying);
 		toggle.isOn = false;
-		Assert.False(MusicManager.music.isPlaying);
+		Assert.False(music.isPlaying);
 	}
 
 	[Fact]
