@@ -16,8 +16,15 @@ public class Level {
 	public rowMove rowMove;
 	private readonly GameObject[] objects;
 
-	/// <summary>Builds the level and calls Start on each object, TimeController before Playermotor.</summary>
-	public Level(string logfilepath = null) {
+	/// <summary>
+	/// Loads the level scene from the given origin (Playermotor.levelName), builds its objects and
+	/// calls Start on each, TimeController before Playermotor.
+	/// </summary>
+	public Level(string from, string logfilepath = null) {
+		Application.LoadLevel(SceneName);
+		Playermotor.levelName = from;
+		TimeController.levelName = SceneName;
+
 		timer = new GameObject("Timer");
 		timer.AddComponent<Text>();
 		timer.AddComponent<TimeController>();
@@ -92,11 +99,10 @@ public class Level {
 	}
 
 	/// <summary>Builds and starts a scene that holds a single script, such as a scene forwarder.</summary>
-	public static T Run<T>() where T : MonoBehaviour, new() {
+	public static void Run<T>() where T : MonoBehaviour, new() {
 		GameObject o = new GameObject(typeof(T).Name);
-		T script = o.AddComponent<T>();
+		o.AddComponent<T>();
 		o.SendMessage("Start");
-		return script;
 	}
 
 	/// <summary>The Game_Over scene's message: a Text with TextChange, started.</summary>

@@ -12,10 +12,7 @@ public static class Program {
 	const string Help = "commands: frames N, hit TAG, enter, pause, resume, main, tutorial, music on|off, volume V, speed S, hand TAG, leave";
 
 	public static void Main() {
-		Application.LoadLevel(Level.SceneName);
-		Playermotor.levelName = "Main Menu";
-		TimeController.levelName = Level.SceneName;
-		Level level = new Level();
+		Level level = new Level("Main Menu");
 		Status(level);
 
 		string line;
@@ -33,12 +30,7 @@ public static class Program {
 					Level.Run<setPause>();
 					TimeController.levelName = TimeController.PAUSE_MENU_NAME;
 					break;
-				case "resume":
-					Playermotor.levelName = "Pause Menu";
-					TimeController.levelName = Level.SceneName;
-					Application.LoadLevel(Level.SceneName);
-					level = new Level();
-					break;
+				case "resume": level = new Level("Pause Menu"); break;
 				case "main": Level.Run<setMain>(); break;
 				case "tutorial": Level.Run<setTutorial>(); break;
 				case "music": level.musicToggle.GetComponent<Toggle>().isOn = arg == "on"; break;

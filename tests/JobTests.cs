@@ -10,13 +10,6 @@ using Xunit;
 public class JobTests : IDisposable {
 	readonly string log = Path.GetTempFileName();
 
-	public JobTests() {
-		Application.LoadLevel(Level.SceneName);
-		Playermotor.levelName = "Main Menu";
-		TimeController.levelName = Level.SceneName;
-		Time.timeScale = 1f;
-	}
-
 	public void Dispose() { File.Delete(log); }
 
 	string[] LogLines() { return File.ReadAllLines(log); }
@@ -25,7 +18,7 @@ public class JobTests : IDisposable {
 	[Fact]
 	public void LevelStartFromMainMenuStartsFresh() {
 		ScoreController.currentScore = 50;
-		Level level = new Level(log);
+		Level level = new Level("Main Menu", log);
 		Assert.False(File.Exists(log));
 		Assert.Equal(100, level.motor.currentHealth);
 		Assert.Equal("(1.687, 2.68, 9.185)", level.npc.transform.position.ToString());
@@ -37,12 +30,11 @@ public class JobTests : IDisposable {
 
 	[Fact]
 	public void LevelStartFromPauseMenuRestoresCheckpoint() {
-		Playermotor.levelName = "Pause Menu";
 		Playermotor.checkVector = new Vector3(5f, 1f, 9f);
 		Playermotor.checkHealth = 40;
 		TimeController.lastCheckpointClockTime = 45f;
 		ScoreController.currentScore = 50;
-		Level level = new Level(log);
+		Level level = new Level("Pause Menu", log);
 		Assert.Equal("(5, 1, 9)", level.npc.transform.position.ToString());
 		Assert.Equal(40, level.motor.currentHealth);
 		Assert.Equal(43f, TimeController.clock);
@@ -52,7 +44,7 @@ public class JobTests : IDisposable {
 
 	[Fact]
 	public void RunningMovesRightAndFallsUntilGrounded() {
-		Level level = new Level(log);
+		Level level = new Level("Main Menu", log);
 		level.Frames(60);
 		Vector3 p = level.npc.transform.position;
 		Assert.Equal(1.697f, p.x, 3);
@@ -79,7 +71,7 @@ public class JobTests : IDisposable {
 	[InlineData("Pitfall", 100, "Idle", "Hit Pitfall")]
 	[InlineData("Grass", 100, "Run", "Hit Basic Tile")]
 	public void EachTileKindHasItsEffect(string tag, int health, string animation, string line) {
-		Level level = new Level(log);
+		Level level = new Level("Main Menu", log);
 		level.Frames(30);
 		level.Hit(tag);
 		Assert.Equal(health, level.motor.currentHealth);
@@ -91,7 +83,7 @@ public class JobTests : IDisposable {
 
 	[Fact]
 	public void WaterRespawnsAtTheLastCheckpoint() {
-		Level level = new Level(log);
+		Level level = new Level("Main Menu", log);
 		level.Frames(30);
 		level.Hit("Start");
 		Assert.Equal(0f, TimeController.clock);
@@ -119,7 +111,7 @@ public class JobTests : IDisposable {
 
 	[Fact]
 	public void NoHealthLeftEndsTheLevelAsDied() {
-		Level level = new Level(log);
+		Level level = new Level("Main Menu", log);
 		level.motor.currentHealth = 1;
 		level.Hit("Rocks");
 		Assert.True(SoundManager.deathSound.isPlaying);
@@ -130,7 +122,7 @@ public class JobTests : IDisposable {
 
 	[Fact]
 	public void EndTileCompletesTheLevel() {
-		Level level = new Level(log);
+		Level level = new Level("Main Menu", log);
 		level.Hit("End");
 		Assert.True(SoundManager.deathSound.isPlaying);
 		Assert.Equal(new[] { "Final Health: 100", "Hit End Tile" }, LogLines()[^2..]);
@@ -141,7 +133,7 @@ public class JobTests : IDisposable {
 
 	[Fact]
 	public void TutorialOverGoesToMainMenuAndDeletesTheLog() {
-		Level level = new Level(log);
+		Level level = new Level("Main Menu", log);
 		level.Hit("Rocks");
 		level.Hit("TutorialOver");
 		Assert.Equal("Main_Menu", Application.loadedLevelName);
@@ -150,7 +142,7 @@ public class JobTests : IDisposable {
 
 	[Fact]
 	public void ScoreCountsTriggersOnlyAfterAPenaltyTile() {
-		Level level = new Level(log);
+		Level level = new Level("Main Menu", log);
 		level.Hit("River");
 		level.Enter();
 		level.Hit("Checkpoint");
@@ -166,6 +158,7 @@ public class JobTests : IDisposable {
 		GameObject timer = new GameObject("Timer");
 		timer.AddComponent<Text>();
 		timer.AddComponent<TimeController>();
+		TimeController.levelName = Level.SceneName;
 		TimeController.clock = 9f;
 		timer.SendMessage("Start");
 		Assert.Equal("0:00", Shown(timer));
@@ -182,7 +175,7 @@ public class JobTests : IDisposable {
 
 	[Fact]
 	public void SoundsAreTheFirstTwoSourcesAndShareTheVolume() {
-		Level level = new Level(log);
+		Level level = new Level("Main Menu", log);
 		AudioSource[] sources = level.sounds.GetComponents<AudioSource>();
 		Assert.Same(sources[0], SoundManager.splashSound);
 		Assert.Same(sources[1], SoundManager.deathSound);
@@ -192,7 +185,7 @@ public class JobTests : IDisposable {
 
 	[Fact]
 	public void MusicToggleStartsAndStopsTheMusic() {
-		Level level = new Level(log);
+		Level level = new Level("Main Menu", log);
 		Toggle toggle = level.musicToggle.GetComponent<Toggle>();
 		AudioSource music = level.music.GetComponent<AudioSource>();
 		toggle.isOn = true;
@@ -203,14 +196,14 @@ public class JobTests : IDisposable {
 
 	[Fact]
 	public void SetSpeedChangesTheAnimationSpeed() {
-		Level level = new Level(log);
+		Level level = new Level("Main Menu", log);
 		Playermotor.setSpeed(2f);
 		Assert.Equal(2f, level.animator.speed);
 	}
 
 	[Fact]
 	public void HandRowsReactToHandsOnly() {
-		Level level = new Level(log);
+		Level level = new Level("Main Menu", log);
 		level.Hand("Foot");
 		Assert.False(level.rowMove.enable.enabled || level.rowMove.disable.enabled);
 		level.Hand("HandLeft");
