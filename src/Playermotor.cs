@@ -27,7 +27,8 @@ public class Playermotor : MonoBehaviour {
 	public static float checkNewTime, checkTime;
 	public static Vector3 currentPos;
 
-	public string logfilepath = "c:\\Users\\player\\Desktop\\data.text";
+	// The log goes on this user's desktop, or into the working folder where there is none.
+	public string logfilepath = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop), "data.text");
 
 	public static string levelName;
 
