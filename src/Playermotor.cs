@@ -76,7 +76,7 @@ public class Playermotor : MonoBehaviour {
 			// Resuming sets the clock 2 seconds before the checkpoint time, e.g. a checkpoint at
 			// 45.0 resumes at 43.0.
 			TimeController.clock = TimeController.lastCheckpointClockTime - 2f;
-			ScoreController.currentScore = 0;
+			ScoreController.currentScore = checkScore;
 
 
 			runSpeed.Play("Idle");

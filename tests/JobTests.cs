@@ -32,13 +32,14 @@ public class JobTests : IDisposable {
 	public void LevelStartFromPauseMenuRestoresCheckpoint() {
 		Playermotor.checkVector = new Vector3(5f, 1f, 9f);
 		Playermotor.checkHealth = 40;
+		Playermotor.checkScore = 30;
 		TimeController.lastCheckpointClockTime = 45f;
 		ScoreController.currentScore = 50;
 		Level level = new Level("Pause Menu", log);
 		Assert.Equal("(5, 1, 9)", level.npc.transform.position.ToString());
 		Assert.Equal(40, level.motor.currentHealth);
 		Assert.Equal(43f, TimeController.clock);
-		Assert.Equal(0, ScoreController.currentScore);
+		Assert.Equal(30, ScoreController.currentScore);
 		Assert.Equal("Idle", level.animator.state);
 	}
 
