@@ -423,8 +423,7 @@ public class Playermotor : MonoBehaviour {
 		StartCoroutine(PlayDeathSound());
 		using(StreamWriter sw = File.AppendText(logfilepath))
 		{
-			// This logs the score saved at the last checkpoint, not the live score.
-			sw.WriteLine("Final Score: " + checkScore);
+			sw.WriteLine("Final Score: " + ScoreController.currentScore);
 			sw.WriteLine("Final Time: " + TimeController.clock);
 			sw.WriteLine("Final Position: " + currentPos);
 			sw.WriteLine("Final Health: " + currentHealth);
