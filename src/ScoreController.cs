@@ -25,6 +25,6 @@ public class ScoreController : MonoBehaviour {
 	void Update () {
 		// Gets the component again every frame and shows the shared static score.
 		scoreText = GetComponent <Text> ();
-		scoreText.text = string.Empty + ScoreController.currentScore;
+		scoreText.text = currentScore.ToString();
 	}
 }
